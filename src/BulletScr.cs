@@ -40,11 +40,12 @@ public class BulletScr : MonoBehaviour {
             
         } else {
             if (other.name == "GroundCheck") {
+                Transform owner = other.transform.parent;
                 if (GameScr.instance != null) {
-                    if (other.name == "hero") {
+                    if (owner.name == "hero") {
                         GameScr.instance.GameOver();
                     } else {
-                        other.GetComponent<HeroCopyScr>().destroyMe2();
+                        owner.GetComponent<HeroCopyScr>().destroyMe2();
                     }
                 } else {
                     if(other.GetComponent<W2HeroMainScr>() != null) {

@@ -34,6 +34,7 @@ public class W3GameScr : MonoBehaviour {
         // isStop.
         Time.timeScale = 0f;
         GameStats.state = 4;
+        startHeroes = PlayerPrefs.GetInt("heroes", MyConst.MaxHeroes);
         ausDie = transform.GetChild(0).GetComponent<AudioSource>();
         if (MyConst.isHard) {
             // Saves the zero-based level index, taken as one less than the scene build index.

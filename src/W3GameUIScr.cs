@@ -8,7 +8,7 @@ public class W3GameUIScr : MonoBehaviour {
     GameObject pause, finish, rateMeAsk;
     Animator anim;
     AudioSource aus;
-    bool isStar;
+    bool isStar = true;
     bool isPause;
     bool blockControll;
     public int freezState;
@@ -22,6 +22,7 @@ public class W3GameUIScr : MonoBehaviour {
         aus = GetComponent<AudioSource>();
         rateMeAsk = transform.Find("RateMeAsk").gameObject;
         pause = transform.Find("pause_block").gameObject;
+        finish = transform.Find("finish").gameObject;
         clkSound();
         MyConst.nowLevel = SceneManager.GetActiveScene().buildIndex - 1;
         if (MyConst.isHard) {

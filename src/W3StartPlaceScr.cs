@@ -53,14 +53,6 @@ public class W3StartPlaceScr : MonoBehaviour {
         mr = transform.GetChild(2).GetComponent<MeshRenderer>();
         myPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
         startTime = Time.time;
-        // Copy built while recordings still exist. It uses copyId 0, and InstatiateAll below also
-        // spawns id 0.
-        if (!isClear) {
-            GameObject go = Instantiate(heroCopy, new Vector3(myPos.x, myPos.y, 0), Quaternion.identity);
-            go.GetComponent<W3CopyScr>().setId(copyId);
-            go.GetComponent<W3CopyScr>().startTime = startTime;
-			
-		}
         countAtStart = hmws.Count;
         InstatiateAll();
     }

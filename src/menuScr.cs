@@ -367,6 +367,10 @@ public class menuScr : MonoBehaviour {
         {
             aus.Play();
         }        
+        if (Billing.Store.Buy("unlim"))
+        {
+            byeUnlim();
+        }
     }
 
     public void clkRateMe()
@@ -399,6 +403,7 @@ public class menuScr : MonoBehaviour {
 
     public void showAds()
     {
+        AdsScr.instance.showAds();
     }
 
 
