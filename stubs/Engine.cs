@@ -256,6 +256,8 @@ namespace UnityEngine
 
         public static void Frame(float dt = 1 / 60f)
         {
+            // What the host did between frames (a button press) counts as done in the last one.
+            endOfFrame();
             Time.frameDelta = dt * Time.timeScale;
             Time.frameTime += Time.frameDelta;
             fixedLeft += Time.frameDelta;

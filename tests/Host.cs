@@ -13,6 +13,7 @@ public static class Host
         MyConst.isHard = MyConst.isUnlim = false;
         MyConst.isSound = MyConst.isMusic = true;
         MemorieForFGS.clearAll();
+        W3StartPlaceScr.clearAll();
         Scenes.RegisterAll();
     }
 
@@ -21,6 +22,22 @@ public static class Host
     {
         Engine.LoadScene(scene);
         Engine.Frame();
+    }
+
+    /// <summary>Presses (or releases) a key for one frame.</summary>
+    public static void Key(KeyCode key, bool down = true)
+    {
+        Input.SetKey(key, down);
+        Engine.Frame();
+    }
+
+    public static int[] Steps(HeroMoveWriter hmw)
+    {
+        var steps = new System.Collections.Generic.List<int>();
+        int move = 0;
+        float time = 0;
+        while (hmw.getStep(steps.Count, ref move, ref time)) steps.Add(move);
+        return steps.ToArray();
     }
 
     public static bool RunUntil(Func<bool> done, float seconds = 20)

@@ -11,7 +11,7 @@ public class LevelTests
         gameUIscr.instance.dRight();
         Assert.True(Host.RunUntil(() => GameScr.instance.isWin));
         Assert.Equal(2, GameScr.instance.countOfCopy);
-        Assert.Equal(new[] { 3 }, Steps(GameScr.instance.getHMW(0)));
+        Assert.Equal(new[] { 3 }, Host.Steps(GameScr.instance.getHMW(0)));
         Assert.Equal("winScreenShow", gameUIscr.instance.GetComponent<Animator>().state);
         Assert.Equal(2, PlayerPrefs.GetInt("lastLevel", 1));
         Assert.Equal(MyConst.MaxHeroes, PlayerPrefs.GetInt("heroes", MyConst.MaxHeroes));
@@ -48,14 +48,5 @@ public class LevelTests
         gameUIscr.instance.dRight();
         Assert.True(Host.RunUntil(() => GameScr.instance.isWin));
         Assert.Equal(0, PlayerPrefs.GetInt("heroes"));
-    }
-
-    static int[] Steps(HeroMoveWriter hmw)
-    {
-        var steps = new System.Collections.Generic.List<int>();
-        int move = 0;
-        float time = 0;
-        while (hmw.getStep(steps.Count, ref move, ref time)) steps.Add(move);
-        return steps.ToArray();
     }
 }
