@@ -134,7 +134,7 @@ public static class Scenes
         menu.shopGO = Ui("shop", ui);
         menu.starsCounter = Ui("stars", ui);
         menu.bUnlim = Ui("buyUnlim", menu.shopGO.transform, typeof(Button));
-        menu.bonusClicker = Ui("bonus", menu.shopGO.transform);
+        menu.bonusClicker = Ui("bonus", ui);
         menu.world2 = Ui("world2", ui);
         menu.levelsGOs = new[] { Ui("levels", ui), Ui("levels2", ui) };
         menu.normStaf = new[] { Make("normal", ui) };

@@ -232,6 +232,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, scene, timer and input, for a fresh start.</summary>
         public static void Reset()
         {
+            foreach (GameObject g in objects) { g.dead = true; g.comps.ForEach(c => c.dead = true); }
             objects.Clear(); toDestroy.Clear(); invokes.Clear(); scenes.Clear(); loadedScenes.Clear();
             activeScene = pendingScene = -1;
             Time.frameTime = Time.fixedTime = Time.frameDelta = fixedLeft = 0;

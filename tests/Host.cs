@@ -12,6 +12,14 @@ public static class Host
         PlayerPrefs.DeleteAll();
         MyConst.isHard = MyConst.isUnlim = false;
         MyConst.isSound = MyConst.isMusic = true;
+        MyConst.levelsForAsk = 0;
+        MyConst.adsPoints = MyConst.adsTimer = 0;
+        MyConst.boardClr = MyConst.myBlue;
+        MyConst.starClr = MyConst.star_onLevelButton_1;
+        LangScr.setLang("English");
+        Billing.Store.paid = false;
+        UnityEngine.Advertisements.Advertisement.shown.Clear();
+        UnityEngine.Random.InitState(1);
         MemorieForFGS.clearAll();
         W3StartPlaceScr.clearAll();
         Scenes.RegisterAll();
@@ -29,6 +37,16 @@ public static class Host
     {
         Input.SetKey(key, down);
         Engine.Frame();
+    }
+
+    public static int Scene => Engine.loadedScenes[Engine.loadedScenes.Count - 1];
+
+    /// <summary>Where a world point shows on the screen, for a tap on it.</summary>
+    public static Vector3 ScreenOf(Vector3 world)
+    {
+        Camera cam = Camera.main;
+        float unit = 2 * cam.orthographicSize / Screen.height;
+        return new Vector3((world.x - cam.transform.position.x) / unit + Screen.width / 2f, (world.y - cam.transform.position.y) / unit + Screen.height / 2f, 0);
     }
 
     public static int[] Steps(HeroMoveWriter hmw)
