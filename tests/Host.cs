@@ -32,6 +32,29 @@ public static class Host
         Engine.Frame();
     }
 
+    /// <summary>Registers a first-world level built with these extras as scene 3 (level 2) and loads it.</summary>
+    public static void Level(Action<GameScr> extras, float startCopyTime = 2, float timeForStar = 30)
+    {
+        Engine.AddScene(3, () => Scenes.Level(extras, startCopyTime, timeForStar));
+        Load(3);
+    }
+
+    /// <summary>A standing bullet: body, small circle, its picture and its burst of eight sparks.</summary>
+    public static BulletScr Bullet(float x, float y)
+    {
+        GameObject go = Scenes.At(Scenes.Make("bullet", null, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource)), x, y);
+        go.AddComponent<CircleCollider2D>().radius = 0.1f;
+        Scenes.Make("picture", go.transform, typeof(SpriteRenderer));
+        GameObject boom = Scenes.Make("boom", go.transform);
+        for (int i = 0; i < 8; i++) Scenes.Make("spark", boom.transform).transform.localEulerAngles = new Vector3(0, 0, 45 * i);
+        boom.AddComponent<BoomScr>();
+        boom.SetActive(false);
+        var bullet = go.AddComponent<BulletScr>();
+        bullet.speed = 0;
+        go.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        return bullet;
+    }
+
     /// <summary>Presses (or releases) a key for one frame.</summary>
     public static void Key(KeyCode key, bool down = true)
     {
