@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class HeroScr : W2HeroMainScr {
     public static HeroScr instance;
-    // A control script sets the velocity instead.
     [HideInInspector]
     public bool blockUpdate;
     bool isMove1, isMove2, isMove3, isMove5;
@@ -55,7 +54,8 @@ public class HeroScr : W2HeroMainScr {
             }
             return;
         }
-        if (blockUpdate || state != 1) {
+        // A control script (blockUpdate, or a control mode) sets the velocity instead.
+        if (blockUpdate || GameScr.instance.mode == 1 || state != 1) {
             return;
         }
         onGround = GroundChecker.IsTouchingLayers(m_WhatIsGround);
