@@ -32,6 +32,7 @@ public static class Scenes
     {
         var go = new GameObject(name, components);
         go.transform.parent = parent;
+        go.transform.localPosition = Vector3.zero;
         return go;
     }
 
