@@ -149,7 +149,7 @@ public static class Scenes
         var title = Ui("title", menu.menuGO.transform, typeof(Text)).AddComponent<tranUItext>();
         title.words = new[] { "Play", "Играть" };
         menu.trui = new[] { title };
-        var sbs = Ui("startButton", menu.menuGO.transform, typeof(Image)).AddComponent<SwitchButtonScr>();
+        var sbs = Ui("startButton", menu.menuGO.transform, typeof(Image), typeof(Animator)).AddComponent<SwitchButtonScr>();
         sbs.bord = new[] { sbs.GetComponent<Image>() };
         sbs.text = Add<Text>("label", sbs.transform, typeof(RectTransform));
         GameObject mode = Ui("modeSwitch", menu.menuGO.transform);

@@ -13,6 +13,7 @@ public static class Host
         MyConst.isHard = MyConst.isUnlim = false;
         MyConst.isSound = MyConst.isMusic = true;
         MyConst.levelsForAsk = 0;
+        MyConst.helps.Clear();
         MyConst.adsPoints = MyConst.adsTimer = 0;
         MyConst.boardClr = MyConst.myBlue;
         MyConst.starClr = MyConst.star_onLevelButton_1;
