@@ -19,11 +19,8 @@ public class HeroCopyScr : W2HeroMainScr {
         state = 1;
     }
 
+    // Same heroesMode as the hero: 1 no gravity, 2 gravity reversed.
     void OnEnable() {
-        doOnEnable();
-    }
-
-    public void doOnEnable() {
         if (GameScr.instance.heroesMode == 1) {
             rb.gravityScale = 0f;
         }

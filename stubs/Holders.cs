@@ -71,7 +71,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, A, D, W, Escape }
+    public enum KeyCode { A, D, W, Escape }
 
     /// <summary>Set by the host before a frame; "Down" and "Up" hold for that one frame.</summary>
     public static class Input
@@ -130,7 +130,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => values[key] = value;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => values[key] = value;
-        public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteAll() => values.Clear();
     }
 

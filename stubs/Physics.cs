@@ -24,7 +24,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger;
         internal virtual Vector2 half => Vector2.zero;
 
         internal Vector2 center

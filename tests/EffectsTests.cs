@@ -24,7 +24,7 @@ public class EffectsTests
             Add<NowLevelText>("levelNumber", typeof(TextMesh));
             Add<starImageScr>("star", typeof(Image));
             Add<TextLayerScr>("label", typeof(SpriteRenderer)).SortLayer = 7;
-            Add<CornerScr>("corner", typeof(MeshRenderer)).mat = new Material { color = Color.black };
+            Add<CornerScr>("corner", typeof(MeshRenderer)).mat = new Material { color = new Color(0, 0, 0) };
             Add<GoAnimScr>("go", typeof(SpriteRenderer)).sprites = frames;
             Add<switchSoundScr>("tunes", typeof(AudioSource)).sounds = tunes;
             Add<FPSDisplay>("fps");
@@ -57,7 +57,7 @@ public class EffectsTests
         Assert.Equal(Color.white, Find<NowLevelText>().GetComponent<TextMesh>().color);
         Assert.Equal(MyConst.yelowStar, Find<starImageScr>().GetComponent<Image>().color);
         Assert.Equal(7, Find<TextLayerScr>().GetComponent<SpriteRenderer>().sortingOrder);
-        Assert.Equal(Color.black, Find<CornerScr>().GetComponent<MeshRenderer>().material.color);
+        Assert.Equal(new Color(0, 0, 0), Find<CornerScr>().GetComponent<MeshRenderer>().material.color);
         Assert.Same(tunes[0], Find<switchSoundScr>().GetComponent<AudioSource>().clip);
         Assert.Contains("fps", GUI.lastLabel);
 
