@@ -275,7 +275,7 @@ namespace UnityEngine
                 }
                 finally { Time.inFixed = false; }
             }
-            foreach (var i in invokes.Where(i => i.at <= Time.frameTime).ToList())
+            foreach (var i in invokes.Where(i => i.at <= Time.frameTime).OrderBy(i => i.at).ToList())
             {
                 if (!invokes.Remove(i) || i.mb == null) continue;
                 call(i.mb, i.method);
