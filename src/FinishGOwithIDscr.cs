@@ -19,7 +19,7 @@ public class FinishGOwithIDscr : FinishGOScr {
     }
 
     void OnTriggerStay2D(Collider2D other) {
-        // Requires a HeroMain component on every Player-tagged object that enters.
+        // Requires a W2HeroMainScr component on every Player-tagged object that enters.
         if (other.gameObject.tag == "Player" && other.gameObject.GetComponent<W2HeroMainScr>().id == id) {
             if (firstCome == false) {
                 if (type != 2) {
