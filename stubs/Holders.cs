@@ -181,14 +181,3 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => new Scene { buildIndex = Engine.activeScene };
     }
 }
-
-namespace UnityEngine.Advertisements
-{
-    /// <summary>Stand-in for the ad service: every placement is ready, and what is shown is remembered.</summary>
-    public static class Advertisement
-    {
-        public static readonly List<string> shown = new List<string>();
-        public static bool IsReady(string placementId) => true;
-        public static void Show(string placementId) => shown.Add(placementId);
-    }
-}
