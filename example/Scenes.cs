@@ -21,8 +21,7 @@ public static class Scenes
         for (int scene = 2; scene < 50; scene++) Engine.AddScene(scene, () => Level());
         Engine.AddScene(50, () => Level(g =>
         {
-            Place<StartPlaceScr>(-6, 0);
-            Gate<FinishGOScr>(6, 0);
+            Flat();
             Make("tune").AddComponent<MusicLevel49>().musicTLA = Level49Music;
         }));
         Engine.AddScene(51, () => W3Level());
@@ -217,10 +216,17 @@ public static class Scenes
         return gate;
     }
 
+    /// <summary>Level 1's ground plan: one start place at x -6 and one gate at x 6.</summary>
+    public static void Flat()
+    {
+        Place<StartPlaceScr>(-6, 0);
+        Gate<FinishGOScr>(6, 0);
+    }
+
     /// <summary>
     /// A first-world level: camera, GameScr (die sound, music prefab, copy prefab), the hero, then
     /// what the caller adds (start places, gates, mechanics), then the level's UI. Without extras
-    /// it is level 1: flat, one start place at x -6 and one gate at x 6.
+    /// it is level 1 (Flat).
     /// </summary>
     public static GameScr Level(Action<GameScr> extras = null, float startCopyTime = 2, float timeForStar = 30)
     {
@@ -234,12 +240,7 @@ public static class Scenes
         game.startCopyTime = startCopyTime;
         game.timeForStar = timeForStar;
         Hero<HeroScr>(Make("hero"));
-        if (extras == null)
-        {
-            Place<StartPlaceScr>(-6, 0);
-            Gate<FinishGOScr>(6, 0);
-        }
-        else extras(game);
+        (extras ?? (g => Flat()))(game);
         LevelUI();
         return game;
     }

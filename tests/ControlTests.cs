@@ -27,7 +27,7 @@ public class ControlTests
 
     static void Level<T>() where T : Component
     {
-        Host.Level(g => { Scenes.Place<StartPlaceScr>(-6, 0); Scenes.Gate<FinishGOScr>(6, 0); Scenes.Add<T>("control"); });
+        Host.Level(g => { Scenes.Flat(); Scenes.Add<T>("control"); });
     }
 
     [Fact]
@@ -54,8 +54,7 @@ public class ControlTests
 
         Engine.AddScene(3, () => Scenes.Level(g =>
         {
-            Scenes.Place<StartPlaceScr>(-6, 0);
-            Scenes.Gate<FinishGOScr>(6, 0);
+            Scenes.Flat();
             Scenes.Make("fling").AddComponent<PushScr>().arrow = Scenes.Make("arrow", null, typeof(SpriteRenderer));
         }));
         Host.Load(3);
@@ -78,8 +77,7 @@ public class ControlTests
         Host.Fresh();
         Host.Level(g =>
         {
-            Scenes.Place<StartPlaceScr>(-6, 0);
-            Scenes.Gate<FinishGOScr>(6, 0);
+            Scenes.Flat();
             Scenes.Make("box", null, typeof(Rigidbody2D)).AddComponent<MoveRBScr>().child = Scenes.Make("lid").transform;
             Scenes.Make("world").AddComponent<RotateWorldScr>();
         });

@@ -19,8 +19,7 @@ public class EffectsTests
     {
         Host.Level(g =>
         {
-            Scenes.Place<StartPlaceScr>(-6, 0);
-            Scenes.Gate<FinishGOScr>(6, 0);
+            Scenes.Flat();
             Add<NowLevelText>("levelNumber", typeof(TextMesh));
             Add<starImageScr>("star", typeof(Image));
             Add<TextLayerScr>("label", typeof(SpriteRenderer)).SortLayer = 7;

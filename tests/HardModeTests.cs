@@ -11,8 +11,7 @@ public class HardModeTests
     {
         Host.Level(g =>
         {
-            Scenes.Place<StartPlaceScr>(-6, 0);
-            Scenes.Gate<FinishGOScr>(6, 0);
+            Scenes.Flat();
             GameObject cam = Camera.main.gameObject;
             var follow = cam.AddComponent<CameraFollowScr>();
             follow.minMaxX = follow.minMaxY = new Vector2(-100, 100);
@@ -85,8 +84,7 @@ public class HardModeTests
         Host.Fresh();
         Host.Level(g =>
         {
-            Scenes.Place<StartPlaceScr>(-6, 0);
-            Scenes.Gate<FinishGOScr>(6, 0);
+            Scenes.Flat();
             Make("edge").AddComponent<MoveCamIfSmthScr>();
             var help = Make("help").AddComponent<helpAppearScr>();
             help.gos = new[] { Scenes.Make("page1", help.transform), Scenes.Make("page2", help.transform) };

@@ -107,8 +107,7 @@ public class LevelRuleTests
         MyConst.isHard = true;
         Host.Level(g =>
         {
-            Scenes.Place<StartPlaceScr>(-6, 0);
-            Scenes.Gate<FinishGOScr>(6, 0);
+            Scenes.Flat();
             Scenes.Make("hardStar", null, typeof(BoxCollider2D)).AddComponent<HardStarScr>();
         });
         Image star = gameUIscr.instance.fss.transform.GetChild(3).GetComponent<Image>();
@@ -157,7 +156,7 @@ public class LevelRuleTests
     public void BulletsKillTheHeroByBodyOrFeetAndCopiesThenBurst()
     {
         Host.Fresh();
-        Host.Level(g => { Scenes.Place<StartPlaceScr>(-6, 0); Scenes.Gate<FinishGOScr>(6, 0); Host.Bullet(-3, -0.6f); });
+        Host.Level(g => { Scenes.Flat(); Host.Bullet(-3, -0.6f); });
         Animator picture = HeroScr.instance.transform.GetChild(2).GetComponent<Animator>();
         BulletScr bullet = Object.FindObjectOfType<BulletScr>();
         gameUIscr.instance.dRight();
@@ -167,7 +166,7 @@ public class LevelRuleTests
         Assert.True(Host.RunUntil(() => bullet == null, 0.5f));
         Assert.True(Host.RunUntil(() => Engine.loadedScenes.Count == 2, 2));
 
-        Host.Level(g => { Scenes.Place<StartPlaceScr>(-6, 0); Scenes.Gate<FinishGOScr>(6, 0); });
+        Host.Level(g => { Scenes.Flat(); });
         gameUIscr.instance.dRight();
         Assert.True(Host.RunUntil(() => GameScr.instance.countOfCopy == 1));
         HeroCopyScr copy = Object.FindObjectOfType<HeroCopyScr>();
@@ -192,8 +191,7 @@ public class LevelRuleTests
                 order.enab = Scenes.Make("failed");
                 order.dis = Scenes.Make("controls");
                 order.enab.SetActive(false);
-                Scenes.Place<StartPlaceScr>(-6, 0);
-                Scenes.Gate<FinishGOScr>(6, 0);
+                Scenes.Flat();
                 if (heroN == 2) g.startFromPlace = false;
             });
             if (heroN == 2) HeroScr.instance.setX(-40);

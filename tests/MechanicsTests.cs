@@ -12,7 +12,7 @@ public class MechanicsTests
     /// <summary>A level whose extras come after a start place and a gate; its time is started.</summary>
     static void Level(System.Action extras)
     {
-        Host.Level(g => { Scenes.Place<StartPlaceScr>(-6, 0); Scenes.Gate<FinishGOScr>(6, 0); extras(); });
+        Host.Level(g => { Scenes.Flat(); extras(); });
         gameUIscr.instance.dUp();
     }
 
