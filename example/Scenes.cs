@@ -111,7 +111,7 @@ public static class Scenes
     {
         GameObject go = Ui(name, parent, typeof(Image));
         Ui("frame", go.transform, typeof(Image));
-        Ui("icon", go.transform, typeof(Image));
+        Ui("icon", go.transform, typeof(Image)).GetComponent<Image>().sprite = On;
         var button = go.AddComponent<SoundButtonScr>();
         button.isSound = isSound;
         button.On = On;

@@ -59,12 +59,12 @@ public class AcseleratorModeScr : MonoBehaviour {
 		vec.x = maxSpeed * vec.x;
 		vec.y = maxSpeed * vec.y;
 		cadr++;
-		// Acts once per cps+1 ticks, every sixth with cps 5, and records the step before applying
-		// it so replays match.
+		// Acts once per cps+1 ticks, every sixth with cps 5, and records the resulting velocity, as
+		// the copies replay it.
 		if (cadr > cps) {
 			cadr = 0;
-			GameScr.instance.getHMW (HeroScr.instance.id).addStep1 (vec, Time.time - stTime);
 			HeroScr.instance.addSpeed(vec);
+			GameScr.instance.getHMW (HeroScr.instance.id).addStep1 (HeroScr.instance.getRB().velocity, Time.time - stTime);
 		}
 	}
 

@@ -48,8 +48,8 @@ public class BulletScr : MonoBehaviour {
                         owner.GetComponent<HeroCopyScr>().destroyMe2();
                     }
                 } else {
-                    if(other.GetComponent<W2HeroMainScr>() != null) {
-                        other.GetComponent<W2HeroMainScr>().destroyMePls();
+                    if(owner.GetComponent<W2HeroMainScr>() != null) {
+                        owner.GetComponent<W2HeroMainScr>().destroyMePls();
                     }
                 }
             }

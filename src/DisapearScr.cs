@@ -73,7 +73,7 @@ public class DisapearScr : MonoBehaviour
                 flag = 0;
                 gameObject.SetActive(false);
             }
-            clr.a = alp;
+            clr.a = alp * fa;
             clrt.a = alp;
             img.color = clr;
             txt.color = clrt;

@@ -156,6 +156,8 @@ public class menuScr : MonoBehaviour {
         {
             temp.killMe();
         }
+        // The killed copies no longer count against the background's cap.
+        MenuBGscr.instance.countOfCopy = 0;
 
         if (!MyConst.isHard)
         {
@@ -301,6 +303,8 @@ public class menuScr : MonoBehaviour {
         PlayerPrefs.SetInt("lastLevel", 1);
         PlayerPrefs.SetInt("lastHardLevel", 1);
         PlayerPrefs.SetInt("hw", 0); //heroes window
+        PlayerPrefs.SetInt("playedlastLevelHard", 0);
+        PlayerPrefs.SetInt("playedlastLevel", 0);
         for(int i = 0; i < 100; i++)
         {
             // Normal-mode keys are set to 6 rather than 0; the star count only counts value 1, so

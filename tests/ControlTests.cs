@@ -39,9 +39,13 @@ public class ControlTests
         Input.acceleration = new Vector3(0.2f, 0, 0);
         gameUIscr.instance.dUp();
         Engine.Run(0.5f);
-        Assert.True(HeroScr.instance.getX() > -5.5f);
+        float heroX = HeroScr.instance.getX();
+        Assert.True(heroX > -5.5f);
         Assert.Equal(new Vector2(3, 0), FirstSpeed());
-        CopyReplays(FirstSpeed());
+        // Half a second after it comes out, the copy stands where the hero stood half a second in.
+        Assert.True(Host.RunUntil(() => GameScr.instance.countOfCopy == 1, 3));
+        Engine.Run(0.5f);
+        Assert.Equal(heroX, Object.FindObjectOfType<HeroCopyScr>().getX(), 0.05);
         Input.acceleration = Vector3.zero;
 
         Level<TouchModeScr>();

@@ -71,11 +71,14 @@ public class EffectsTests
         Assert.Same(tunes[1], Find<switchSoundScr>().GetComponent<AudioSource>().clip);
         Assert.Equal(0.8f, Find<AdsButtonApear>().transform.localScale.x, 3);
 
+        note.GetComponent<Image>().color = new Color(1, 1, 1, 0.8f);
         note.SetActive(true);
         Assert.Equal(0, note.GetComponent<Image>().color.a);
         Engine.Run(0.5f);
-        Assert.Equal(1, note.GetComponent<Image>().color.a, 3);
-        Assert.True(Host.RunUntil(() => !note.activeSelf, 3));
+        Assert.Equal(0.8f, note.GetComponent<Image>().color.a, 3);
+        // It fades out from the image's own alpha, never above it.
+        Assert.False(Host.RunUntil(() => note.GetComponent<Image>().color.a > 0.81f, 3));
+        Assert.False(note.activeSelf);
     }
 
     [Fact]

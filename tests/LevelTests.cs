@@ -174,6 +174,13 @@ public class LevelRuleTests
         Assert.True(Host.RunUntil(() => copy == null, 0.2f));
         Assert.True(GameScr.instance.transform.GetChild(0).GetComponent<AudioSource>().isPlaying);
         Assert.NotNull(HeroScr.instance);
+
+        // A second-world hero hit only at its feet dies as well.
+        Engine.AddScene(52, () => Scenes.W3Level(() => Host.Bullet(-5, -0.62f)));
+        Host.Load(52);
+        picture = W3HeroScr.instance.transform.Find("pic").GetComponent<Animator>();
+        W3GameUIScr.instance.dRight();
+        Assert.True(Host.RunUntil(() => picture.state == "die", 0.5f));
     }
 
     [Fact]

@@ -135,6 +135,7 @@ public class MenuTests
         LevelButtonScr second = Find<LevelButtonScr>(b => b.level == 2);
         m.clkBack();
         Find<TrueSwitchButtonScr>(t => true).clkSwitch();
+        Assert.Equal(0, MenuBGscr.instance.countOfCopy);
         Assert.True(MyConst.isHard);
         Assert.Equal(MyConst.myRed, Find<SwitchButtonScr>(s => true).bord[0].color);
         Assert.Equal(new Vector3(2.05f, 2.05f, 1), Find<TrueSwitchButtonScr>(t => true).transform.GetChild(2).localScale);
@@ -152,6 +153,7 @@ public class MenuTests
         Host.Fresh();
         Host.Load(1);
         menuScr.instance.clkOptions();
+        Assert.All(Object.FindObjectsOfType<SoundButtonScr>(), b => Assert.Same(Scenes.On, b.transform.GetChild(1).GetComponent<Image>().sprite));
         SoundButtonScr sound = Find<SoundButtonScr>(b => b.isSound);
         sound.click();
         Assert.False(MyConst.isSound);
@@ -197,6 +199,7 @@ public class MenuTests
         PlayerPrefs.SetInt("1", 1);
         PlayerPrefs.SetInt("h1", 1);
         PlayerPrefs.SetInt("heroes", 9);
+        PlayerPrefs.SetInt("playedlastLevel", 11);
         Host.Load(1);
         menuScr.instance.clkErase();
         Engine.Run(0.1f);
@@ -206,6 +209,10 @@ public class MenuTests
         Assert.Equal(0, PlayerPrefs.GetInt("h1"));
         Assert.Equal(0, PlayerPrefs.GetInt("heroes"));
         Assert.Equal(0, MyConst.starCount + MyConst.hardStarCount);
+        menuScr.instance.clkStart();
+        Engine.Frame();
+        Assert.Equal(2, Host.Scene);
+        Host.Load(1);
 
         menuScr.instance.clkOpen();
         Engine.Run(0.1f);
