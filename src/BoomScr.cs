@@ -11,12 +11,14 @@ public class BoomScr : MonoBehaviour {
     /// The object needs at least eight children, or GetChild throws in Awake.
     /// </summary>
     private Transform[] trs = new Transform[8];
+    private Vector3[] starts = new Vector3[8];
     private float spd = 0.018f;
     private float tim = 0.4f;
 
     private void Awake() {
         for(int i = 0; i < 8; i++) {
             trs[i] = transform.GetChild(i);
+            starts[i] = trs[i].localPosition;
         }
     }
     // Use this for initialization
@@ -26,6 +28,10 @@ public class BoomScr : MonoBehaviour {
 
     void OnEnable() {
         state = 1;
+        // Each burst starts again from the children's first places.
+        for(int i = 0; i < 8; i++) {
+            trs[i].localPosition = starts[i];
+        }
         // Every enable schedules its own disable, so the object can be pooled and reused.
         Invoke("disabl", tim);
     }

@@ -26,7 +26,7 @@ public class GameButtonScr : MonoBehaviour {
         v2 = tr.localPosition;
         v2.y -= 0.1f;
         // A button already pressed at load time does not trigger its targets.
-        if(bc.IsTouchingLayers() == true) {
+        if(bc.IsTouchingLayers(layerMask) == true) {
             isPressed = true;
         }
         aus = GetComponent<AudioSource>();
@@ -38,7 +38,7 @@ public class GameButtonScr : MonoBehaviour {
 
     private void Update() {
         if (isPressed == false) {
-            if(bc.IsTouchingLayers() == true) {
+            if(bc.IsTouchingLayers(layerMask) == true) {
                 tr.localPosition = v2;
                 isPressed = true;
                 if (MyConst.isSound) {
@@ -59,7 +59,7 @@ public class GameButtonScr : MonoBehaviour {
         } else {
             // Releasing sets the plate back to its rest position, 0.1 units above the pressed
             // position.
-            if(bc.IsTouchingLayers() == false) {
+            if(bc.IsTouchingLayers(layerMask) == false) {
                 tr.localPosition = v1;
                 isPressed = false;
                 if (dson != null) {

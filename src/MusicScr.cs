@@ -9,7 +9,7 @@ public class MusicScr : MonoBehaviour
     AudioSource aus;
 
     //запоминаем что сыграно для не перезагрузки музыки
-    int state = 0; //0 menu, 1 game
+    int state = 0; //0 menu, 1 game, 2 a level's own track
 
     private void Awake()
     {
@@ -59,6 +59,7 @@ public class MusicScr : MonoBehaviour
 
     public void playThis(AudioClip new_music)
     {
+        state = 2;
         aus.clip = new_music;
         aus.Play();
     }

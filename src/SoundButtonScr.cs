@@ -63,8 +63,11 @@ public class SoundButtonScr : MonoBehaviour {
     {
         if (l == 1)
         {
-            // The click plays only when turning sound off, while sound is still on.
-            sClick.Play();
+            // The click plays only while sound is on, so also when turning sound off.
+            if (MyConst.isSound)
+            {
+                sClick.Play();
+            }
             l = 0;
             if(isSound)
             {

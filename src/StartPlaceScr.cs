@@ -183,6 +183,7 @@ public class StartPlaceScr : MonoBehaviour {
 			return;
 		}
 
+		counterOfHeroes = PlayerPrefs.GetInt ("heroes", MyConst.MaxHeroes);
 		if (counterOfHeroes <= 0 && nowUnlim == false) {
 			return;
 		}

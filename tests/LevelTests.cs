@@ -174,6 +174,12 @@ public class LevelRuleTests
         Assert.True(Host.RunUntil(() => copy == null, 0.2f));
         Assert.True(GameScr.instance.transform.GetChild(0).GetComponent<AudioSource>().isPlaying);
         Assert.NotNull(HeroScr.instance);
+        // A burst shown a second time starts again from its centre.
+        GameObject burst = Host.Bullet(40, 40).transform.GetChild(1).gameObject;
+        burst.SetActive(true);
+        Engine.Run(0.5f);
+        burst.SetActive(true);
+        Assert.Equal(0, burst.transform.GetChild(0).localPosition.x);
 
         // A second-world hero hit only at its feet dies as well.
         Engine.AddScene(52, () => Scenes.W3Level(() => Host.Bullet(-5, -0.62f)));

@@ -50,7 +50,9 @@ public class MechanicsTests
         {
             var door = With<DoorScr>(Thing("door", 0, 3));
             door.delta = 2;
-            With<GameButtonScr>(Pressable("plate", 0)).dson = new DoSmthOnScr[] { door, Platform(0) };
+            GameButtonScr pad = With<GameButtonScr>(Pressable("plate", 0));
+            pad.dson = new DoSmthOnScr[] { door, Platform(0) };
+            pad.layerMask = 1; // layer 0, the heroes'
             GameObject level49 = Thing("door49", 10, 4.1f);
             level49.transform.localScale = new Vector3(1, 1.47f, 1);
             With<ButtonLevel49>(Pressable("button49", 10)).dson = new DoSmthOnScr[] { With<DoorOnLevel49>(level49) };

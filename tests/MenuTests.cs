@@ -176,6 +176,9 @@ public class MenuTests
             Assert.True(MyConst.isMusic && player.isPlaying);
             Assert.Same(music, player.clip);
         }
+        // After the music level's own tune, the next level plays the game music again.
+        Host.Load(2);
+        Assert.Same(Scenes.GameMusic, MusicScr.instance.GetComponent<AudioSource>().clip);
     }
 
     [Fact]
