@@ -53,8 +53,6 @@ public class AdsScr : MonoBehaviour
 
     public bool isReady()
     {
-        bool k = false;
-        k = Advertisement.IsReady("rewardedVideo");
-        return k;        
+        return Advertisement.IsReady("rewardedVideo");
     }
 }

@@ -21,11 +21,9 @@ public class RotateOnScreen : MonoBehaviour {
         vec.z += speed;
         if(speed > 0)
         {
-            Quaternion eulerAngles = rt.localRotation;
-            Vector3 v3 = eulerAngles.eulerAngles;
             // Euler z read back is in 0..360, so min and max must be in that range for the
             // reversal to trigger.
-            if (v3.z > max)
+            if (rt.localRotation.eulerAngles.z > max)
             {
                 speed = -speed;
             }

@@ -68,7 +68,7 @@ public class StartPlaceWithIdScr : StartPlaceScr {
 		}
 		fillTimer = 0;
 		
-		GameObject go = Instantiate (GameScr.instance.copyOfHero, spawnPlace, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate (GameScr.instance.copyOfHero, spawnPlace, Quaternion.identity);
 		go.GetComponent<HeroCopyScr> ().setId (id);
 	}
 

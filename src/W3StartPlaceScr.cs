@@ -51,7 +51,7 @@ public class W3StartPlaceScr : MonoBehaviour {
 
         aus = GetComponent<AudioSource>();
         mr = transform.GetChild(2).GetComponent<MeshRenderer>();
-        myPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        myPos = transform.position;
         startTime = Time.time;
         countAtStart = hmws.Count;
         InstatiateAll();

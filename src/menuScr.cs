@@ -27,8 +27,8 @@ public class menuScr : MonoBehaviour {
 
     public GameObject[] levelsGOs;
 
-    System.Collections.Generic.List<SwitchButtonScr> masOfSBS;
-    System.Collections.Generic.List<LevelButtonScr> masOfLBS;
+    List<SwitchButtonScr> masOfSBS;
+    List<LevelButtonScr> masOfLBS;
         
     HeroesCounterScr hcs;
 
@@ -86,8 +86,8 @@ public class menuScr : MonoBehaviour {
         MyConst.hardStarCount = temp;
 
         hcs = FindObjectOfType<HeroesCounterScr>();
-        masOfSBS = new System.Collections.Generic.List<SwitchButtonScr>();
-        masOfLBS = new System.Collections.Generic.List<LevelButtonScr>();
+        masOfSBS = new List<SwitchButtonScr>();
+        masOfLBS = new List<LevelButtonScr>();
 
         if(MyConst.isHard)
         {

@@ -22,10 +22,9 @@ public class moveOnScreen : MonoBehaviour
         vec.x += speed;
         if (speed > 0)
         {
-            Vector3 v3 = rt.localPosition;
             // The check uses the position before this step's move, so the element may pass max by
             // one step before it wraps.
-            if (v3.x > max)
+            if (rt.localPosition.x > max)
             {
                 vec.x = min;
             }

@@ -19,11 +19,9 @@ public class spinStuff : MonoBehaviour
     {
         if (speed < 0)
         {
-            Quaternion eulerAngles = tr.rotation;
-            Vector3 v3 = eulerAngles.eulerAngles;
             // Rotation z is read in 0..360, so limits must be in that range; a negative min would
             // never be reached.
-            if (v3.z > min)
+            if (tr.rotation.eulerAngles.z > min)
             {
                 tr.rotation = Quaternion.Euler(0,0, tr.rotation.eulerAngles.z+ speed);
             }
@@ -34,9 +32,7 @@ public class spinStuff : MonoBehaviour
         }
         else
         {
-            Quaternion eulerAngles = tr.rotation;
-            Vector3 v3 = eulerAngles.eulerAngles;
-            if (v3.z < max)
+            if (tr.rotation.eulerAngles.z < max)
             {
                 tr.rotation = Quaternion.Euler(0, 0, tr.rotation.eulerAngles.z + speed);
             }

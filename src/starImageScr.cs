@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class starImageScr : MonoBehaviour {
 
@@ -6,9 +7,9 @@ public class starImageScr : MonoBehaviour {
 	void Awake () {
 		// Star colour follows difficulty: red for hard, yellow otherwise.
 		if (MyConst.isHard) {
-			GetComponent<UnityEngine.UI.Image> ().color = MyConst.redStar;
+			GetComponent<Image> ().color = MyConst.redStar;
 		} else {
-			GetComponent<UnityEngine.UI.Image> ().color = MyConst.yelowStar;
+			GetComponent<Image> ().color = MyConst.yelowStar;
 		}
 	}
 	
