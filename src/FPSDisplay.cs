@@ -21,7 +21,7 @@ public class FPSDisplay : MonoBehaviour
 		style.alignment = TextAnchor.UpperLeft;
 		// Font is about 1/15 of screen height, e.g. 72 px on a 1080-high screen.
 		style.fontSize = h * 2 / 30;
-		style.normal.textColor = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+		style.normal.textColor = Color.white;
 		float msec = deltaTime * 1000.0f;
 		float fps = 1.0f / deltaTime;
 		string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);

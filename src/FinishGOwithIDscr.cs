@@ -11,7 +11,7 @@ public class FinishGOwithIDscr : FinishGOScr {
 
     public override void doOnAwake() {
         if (id == 1) {
-            transform.GetChild(1).GetComponent<SpriteRenderer>().color = new Color(212f / 255f, 145f / 255f, 219f / 255f);
+            transform.GetChild(1).GetComponent<SpriteRenderer>().color = MyConst.heroId2;
         }
     }
 

@@ -5,11 +5,8 @@ public class KillByTime : MonoBehaviour {
 	void Start () {
 		// Launch speed 10–39 along the object's z rotation; integer Range excludes 40.
 		float s =Random.Range(10,40);
-		float sx = 0f;
-		Vector3 v = transform.eulerAngles;
-		// Multiplying by 0.017453292 converts degrees to radians.
-		sx = Mathf.Cos (v.z*0.017453292f )*s;
-		float sy = Mathf.Sin (transform.eulerAngles.z*0.017453292f )*s;
+		float sx = Mathf.Cos (transform.eulerAngles.z*Mathf.Deg2Rad )*s;
+		float sy = Mathf.Sin (transform.eulerAngles.z*Mathf.Deg2Rad )*s;
 		GetComponent<Rigidbody2D>().velocity = new Vector2 (sx,sy);
 		// Object lives 5 seconds.
 		Invoke("killMe",LiveTime);

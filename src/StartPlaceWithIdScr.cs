@@ -19,7 +19,7 @@ public class StartPlaceWithIdScr : StartPlaceScr {
 		}
 		if (id == 1) {
 			heroPics[0].color = MyConst.heroId2;
-			transform.GetChild(1).GetComponent<SpriteRenderer>().color = new Color(212/255.0f, 145/255.0f, 219/255.0f);
+			transform.GetChild(1).GetComponent<SpriteRenderer>().color = MyConst.heroId2;
 		}
 	}
 
