@@ -9,19 +9,19 @@ public class CamNewSize : HardScr {
 	private float old_w = 13;
 	private float spd = 0.1f;
 
-	bool flag;
+	bool isWidening;
 	
 	public override void DoHard (){
-		flag = true;
+		isWidening = true;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if (flag) {
+		if (isWidening) {
 			old_w += spd;
 			if(old_w > new_w){
 				old_w = new_w;
-				flag = false;
+				isWidening = false;
 			}
 			// Turns a width into an orthographic half height using the screen aspect.
 			Camera.main.orthographicSize =  old_w / Screen.width * Screen.height;

@@ -6,7 +6,7 @@ public class DisapearScr : MonoBehaviour
     float alp;
     float spd = 0.02f;
     float fa;
-    int flag;
+    int state;
     int counter;
     Image img;
     Text txt;
@@ -29,24 +29,24 @@ public class DisapearScr : MonoBehaviour
 	// Use this for initialization
 	void OnEnable ()
     {
-        flag = 1;
+        state = 1;
         counter = 0;
     }
 
     void doflag()
     {
-        flag = 2;
+        state = 2;
     }
 	
 	// Update is called once per frame
 	void Update ()
     {
-        if (flag == 1)
+        if (state == 1)
         {
             alp += 0.05f;
             if (alp >= 1f)
             {
-                flag = 2;
+                state = 2;
                 alp = 1f;
             }
             clr.a = alp * fa;
@@ -54,15 +54,15 @@ public class DisapearScr : MonoBehaviour
             img.color = clr;
             txt.color = clrt;
         }
-        if (flag == 2)
+        if (state == 2)
         {
             counter++;
             if (counter > 90)
             {
-                flag = 3;
+                state = 3;
             }
         }
-        if (flag == 3)
+        if (state == 3)
         {
             alp -= spd;
             if (alp <= 0f)
@@ -70,7 +70,7 @@ public class DisapearScr : MonoBehaviour
                 clr.a = alp;
                 clrt.a = alp;
                 alp = 0f;
-                flag = 0;
+                state = 0;
                 gameObject.SetActive(false);
             }
             clr.a = alp * fa;

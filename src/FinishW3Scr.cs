@@ -116,14 +116,14 @@ public class FinishW3Scr : MonoBehaviour
         }
     }
 
-    int xxxx;
+    int rainCount;
     void createRain()
     {
-        if (xxxx > 160)
+        if (rainCount > 160)
         {
             return;
         }
-        xxxx++;
+        rainCount++;
         Instantiate(rain[Random.RandomRange(0, 2)], new Vector3(Random.Range(-13f, 13f), 16f, 0f), Quaternion.identity);
         Invoke("createRain", 0.2f);
     }

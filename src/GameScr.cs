@@ -147,9 +147,9 @@ public class GameScr : MonoBehaviour {
         // running is not restarted.
         if(instance.nowLevel > MyConst.freeLevel && startHeroes < MyConst.MaxHeroes) {
             if(PlayerPrefs.GetInt("heroesTimer", 0) == 0) {
-                System.DateTime startTime = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
+                System.DateTime epoch = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
                 // Seconds since the Unix epoch, cast to int to fit PlayerPrefs.SetInt.
-                int timestamp = (int)(System.DateTime.UtcNow - startTime).TotalSeconds;
+                int timestamp = (int)(System.DateTime.UtcNow - epoch).TotalSeconds;
                 PlayerPrefs.SetInt("heroesTimer", timestamp);
             }
             

@@ -15,17 +15,17 @@ public class KillTrigerScr : MonoBehaviour
 
     }
 
-    void OnTriggerEnter2D(Collider2D go)
+    void OnTriggerEnter2D(Collider2D other)
     {
-        if (go.tag == "Player")
+        if (other.tag == "Player")
         {
-            if (go.name == "hero")
+            if (other.name == "hero")
             {
-                go.GetComponent<W2HeroMainScr>().destroyMePls();
+                other.GetComponent<W2HeroMainScr>().destroyMePls();
             }
             else
             {
-                go.GetComponent<W2HeroMainScr>().destroyMePls();
+                other.GetComponent<W2HeroMainScr>().destroyMePls();
             }
         }
     }

@@ -34,7 +34,7 @@ public class MenuHeroScr : MonoBehaviour
     AnimationOfHero aoh;
     Transform animTr;
     Animator anim;
-    float chekeri;
+    float failedPolls;
     bool blocked = false;
     Vector3 posFinish;
     int state = 0;
@@ -108,7 +108,7 @@ public class MenuHeroScr : MonoBehaviour
 
     public void checkForMove()
     {
-        chekeri++;        
+        failedPolls++;        
         if (!MenuBGscr.instance.getHMW().getStep(step, ref idOfMove, ref timeOfMove))
         {
             Invoke("checkForMove", MenuBGscr.instance.startCopyTime);
@@ -117,8 +117,8 @@ public class MenuHeroScr : MonoBehaviour
         {
             // Each failed poll already used up startCopyTime, so that time is taken off the wait;
             // e.g. gap 3, two polls of 1 gives 1.
-            Invoke("nextMove", timeOfMove - startTime - chekeri* MenuBGscr.instance.startCopyTime);
-            chekeri = 0;
+            Invoke("nextMove", timeOfMove - startTime - failedPolls* MenuBGscr.instance.startCopyTime);
+            failedPolls = 0;
         }
     }
 

@@ -10,15 +10,15 @@ public class MoveCamIfSmthScr : MonoBehaviour {
 	private float old_w = 13;
 	private float spd = 0.15f;
 
-	bool flag;
-	bool flag2;
+	bool isWidening;
+	bool isWide;
 
 	void Awake(){
 	}
 
 	// Update is called once per frame
 	void Update () {
-		if (flag2) {
+		if (isWide) {
 			return;
 		}
 
@@ -26,16 +26,16 @@ public class MoveCamIfSmthScr : MonoBehaviour {
 			return;
 		}
 
-		if (flag == false) {
+		if (isWidening == false) {
 			if(HeroScr.instance.getX() < -13.3f || HeroScr.instance.getX()>13.3f){
-				flag = true;
+				isWidening = true;
 			}
 		}
-		if (flag) {
+		if (isWidening) {
 			old_w += spd;
 			if(old_w > new_w){
 				old_w = new_w;
-				flag2 = true;
+				isWide = true;
 			}
 			// Width to half height by screen aspect, as in CamNewSize.
 			Camera.main.orthographicSize =  old_w / Screen.width * Screen.height;

@@ -6,7 +6,7 @@ using UnityEngine;
 public class PushScr : MonoBehaviour {
 
 	public GameObject arrow;
-	private Vector3 angel = Vector3.zero;
+	private Vector3 angle = Vector3.zero;
 	private Vector3 scale = new Vector3(1, 1, 1);
 	
 	private Transform tr;
@@ -63,8 +63,8 @@ public class PushScr : MonoBehaviour {
 				
 				// Vertical gets 2 against 1.3 horizontal, e.g. a full drag straight up gives 14 *
 				// 1 * 2 = 28.
-				speed.x = Mathf.Cos(angel.z * Mathf.Deg2Rad) * maxPushSpeed * (dist/2)*1.3f;
-				speed.y = Mathf.Sin(angel.z * Mathf.Deg2Rad) * maxPushSpeed * (dist/2)*2;
+				speed.x = Mathf.Cos(angle.z * Mathf.Deg2Rad) * maxPushSpeed * (dist/2)*1.3f;
+				speed.y = Mathf.Sin(angle.z * Mathf.Deg2Rad) * maxPushSpeed * (dist/2)*2;
 				
 				HeroScr.instance.addSpeed(speed);
 				// Records the resulting velocity, not the push, so replays see what the body ended
@@ -78,8 +78,8 @@ public class PushScr : MonoBehaviour {
 		if(isMouse){
 			
 			// The arrow points from the press point to the finger, in degrees.
-			angel.z = Mathf.Atan2(-startP.y+vec.y, -startP.x + vec.x)*Mathf.Rad2Deg;
-			tr.eulerAngles = angel;
+			angle.z = Mathf.Atan2(-startP.y+vec.y, -startP.x + vec.x)*Mathf.Rad2Deg;
+			tr.eulerAngles = angle;
 			
 			// A third of the drag, capped at 2; below 0.23 it is zero, so drags under about 0.7
 			// units do nothing.

@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Toggle for either sound effects or music, chosen by isSound; l tracks the shown state, 1 on and
-/// 0 off.
+/// Toggle for either sound effects or music, chosen by isSound; state tracks the shown icon, 1 on
+/// and 0 off.
 /// </summary>
 public class SoundButtonScr : MonoBehaviour {
 
@@ -15,7 +15,7 @@ public class SoundButtonScr : MonoBehaviour {
     Image img;
 
     // 1 - on, 0 - off
-    int l = 1;
+    int state = 1;
 
 
     public AudioSource sClick;
@@ -33,42 +33,42 @@ public class SoundButtonScr : MonoBehaviour {
     {
         if (isSound)
         {
-            if (MyConst.isSound && l != 1)
+            if (MyConst.isSound && state != 1)
             {
                 img.sprite = On;
-                l = 1;
+                state = 1;
             }
-            if (!MyConst.isSound && l != 0)
+            if (!MyConst.isSound && state != 0)
             {
                 img.sprite = Off;
-                l = 0;
+                state = 0;
             }
         }
         else
         {
-            if (MyConst.isMusic && l != 1)
+            if (MyConst.isMusic && state != 1)
             {
                 img.sprite = On;
-                l = 1;
+                state = 1;
             }
-            if (!MyConst.isMusic && l != 0)
+            if (!MyConst.isMusic && state != 0)
             {
                 img.sprite = Off;
-                l = 0;
+                state = 0;
             }
         }
     }
 
     public void click()
     {
-        if (l == 1)
+        if (state == 1)
         {
             // The click plays only while sound is on, so also when turning sound off.
             if (MyConst.isSound)
             {
                 sClick.Play();
             }
-            l = 0;
+            state = 0;
             if(isSound)
             {
                 MyConst.isSound = false;
@@ -85,7 +85,7 @@ public class SoundButtonScr : MonoBehaviour {
         }
         else
         {
-            l = 1;
+            state = 1;
             img.sprite = On;
             if (isSound)
             {

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class TrueSwitchButtonScr : MonoBehaviour {
 
-    Image img1;
+    Image marker;
     Image star1;
     Image star2;
 
@@ -21,7 +21,7 @@ public class TrueSwitchButtonScr : MonoBehaviour {
     {
         star1 = transform.GetChild(1).GetComponent<Image>();
         star2 = transform.GetChild(2).GetComponent<Image>();
-        img1 = transform.GetChild(3).GetComponent<Image>();
+        marker = transform.GetChild(3).GetComponent<Image>();
         setHard(MyConst.isHard);
     }
 
@@ -50,13 +50,13 @@ public class TrueSwitchButtonScr : MonoBehaviour {
             // Hard mode makes the second star large and puts the marker at x -105.
             star1.rectTransform.localScale = scale2;
             star2.rectTransform.localScale = scale1;
-            img1.rectTransform.localPosition = pos1;
+            marker.rectTransform.localPosition = pos1;
         }
         else
         {
             star1.rectTransform.localScale = scale1;
             star2.rectTransform.localScale = scale2;           
-            img1.rectTransform.localPosition = pos2;
+            marker.rectTransform.localPosition = pos2;
         }    
     }
 

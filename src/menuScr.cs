@@ -63,27 +63,27 @@ public class menuScr : MonoBehaviour {
             MyConst.isSound = false;
         }
 
-        int temp = 0;       
+        int count = 0;       
         //посмотрим покрытие уровней
         for(int i = 0; i < MyConst.maxLevel;i++)
         {
             if (PlayerPrefs.GetInt(i.ToString(), 0) == 1)
             {
-                temp++;
+                count++;
             }
         }
-        MyConst.starCount = temp;
+        MyConst.starCount = count;
 
-        temp = 0;
+        count = 0;
         for (int i = 0; i < MyConst.maxLevel; i++)
         {
             // Hard-mode stars use the same index with an "h" prefix.
             if (PlayerPrefs.GetInt("h" + i.ToString(), 0) == 1)
             {
-                temp++;
+                count++;
             }
         }
-        MyConst.hardStarCount = temp;
+        MyConst.hardStarCount = count;
 
         hcs = FindObjectOfType<HeroesCounterScr>();
         masOfSBS = new List<SwitchButtonScr>();
@@ -152,9 +152,9 @@ public class menuScr : MonoBehaviour {
     /// </summary>
     public void clkSwitch()
     {
-        foreach (MenuHeroScr temp in FindObjectsOfType<MenuHeroScr>())
+        foreach (MenuHeroScr hero in FindObjectsOfType<MenuHeroScr>())
         {
-            temp.killMe();
+            hero.killMe();
         }
         // The killed copies no longer count against the background's cap.
         MenuBGscr.instance.countOfCopy = 0;
@@ -188,14 +188,14 @@ public class menuScr : MonoBehaviour {
             }
         }
         // Buttons register themselves in their Awake, so only those already awake get recoloured.
-        foreach (SwitchButtonScr temp in masOfSBS)
+        foreach (SwitchButtonScr button in masOfSBS)
         {
-            temp.doSwitch();
+            button.doSwitch();
         }
 
-        foreach (LevelButtonScr temp in masOfLBS)
+        foreach (LevelButtonScr levelButton in masOfLBS)
         {
-            temp.refresh();
+            levelButton.refresh();
         }
 
         // The second world is only shown in normal mode.
@@ -226,21 +226,21 @@ public class menuScr : MonoBehaviour {
 
     public void clkStart()
     {
-        int temp = 0;
+        int level = 0;
         if(MyConst.isHard)
         {
-            temp = PlayerPrefs.GetInt("playedlastLevelHard", 0);
+            level = PlayerPrefs.GetInt("playedlastLevelHard", 0);
         }
         else
         {
-            temp = PlayerPrefs.GetInt("playedlastLevel", 0);
+            level = PlayerPrefs.GetInt("playedlastLevel", 0);
         }
         // With no saved last level, level 1 is used; the scene index is the level plus one.
-        if(temp == 0)
+        if(level == 0)
         {
-            temp = 1;//start examle
+            level = 1;//start examle
         }
-        SceneManager.LoadScene(temp+1);
+        SceneManager.LoadScene(level+1);
     }
 
     public void clkLevels()
